@@ -1,0 +1,7 @@
+public static class GeneralConfig
+{
+    /// <summary>
+    /// Shared process-wide and null until something assigns it.
+    /// </summary>
+    public static string loginInfo;
+}

@@ -8,6 +8,10 @@ using System.Collections.Generic;
 public class GeneralManager: MonoBehaviour{
 	private static Transform trans;
 
+	void Awake(){
+		Initialize();
+	}
+
 	protected void Initialize(){
 		if(!initialized)
         {

@@ -37,6 +37,11 @@ public class StyleMarker : MonoBehaviour {
 		}
 	}
 	
+	void Update(){
+		LookForManager();
+		ConfigItem();
+	}
+	
 	public void SetState(int state){
 		customState = state;
 	}

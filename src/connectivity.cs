@@ -46,6 +46,7 @@ public static class Connectivity {
 	/// MonoBehaviour. Inserts and updates are also sent as GET requests with the query string.
 	/// </summary>
 	public static IEnumerator MakeSelect(string command){
+		isDone = false;
 		string url = FTPAdress+getData+command;
 		
 		using (var www = UnityWebRequest.Get(url))
@@ -60,10 +61,15 @@ public static class Connectivity {
 				yield return new WaitUntil(() => www.isDone);
 				Debug.Log("não foi possível realizar o seu pedido. Verifique a sua conexão.");
 			}
+			serverResponse = www.downloadHandler.text;
+			data = DataFromJSON(serverResponse);
+			UserProfile.SetData(data);
+			isDone = true;
 		}
 	}
 
 	public static IEnumerator MakeInsert(string command){
+		isDone = false;
 		string url = FTPAdress+setData+command;
 
 		using (var www = UnityWebRequest.Get(url))
@@ -78,10 +84,13 @@ public static class Connectivity {
 				yield return new WaitUntil(() => www.isDone);
 				Debug.Log("não foi possível realizar o seu pedido. Verifique a sua conexão.");
 			}
+			serverResponse = www.downloadHandler.text;
+			isDone = true;
 		}
 	}
 
 	public static IEnumerator MakeUpdate(string command){
+		isDone = false;
 		string url = FTPAdress+updateData+command;
 		
 		using (var www = UnityWebRequest.Get(url))
@@ -95,6 +104,8 @@ public static class Connectivity {
 				yield return new WaitUntil(() => www.isDone);
 				Debug.Log("não foi possível realizar o seu pedido. Verifique a sua conexão.");
 			}
+			serverResponse = www.downloadHandler.text;
+			isDone = true;
 		}
 	}
 

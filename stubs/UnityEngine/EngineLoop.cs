@@ -14,6 +14,9 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static double now;
 
+        /// <summary>The scripts whose coroutines still run, for a host to tell what is under way.</summary>
+        public static IEnumerable<MonoBehaviour> busy => coroutines.Where(c => !c.done).Select(c => c.owner);
+
         /// <summary>Advances the time by deltaTime, then runs pending Starts, Updates and coroutines.</summary>
         public static void Step(float deltaTime)
         {

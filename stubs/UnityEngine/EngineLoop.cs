@@ -132,7 +132,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time => (float)EngineLoop.now;
         public static int frameCount { get; internal set; }
     }
 

@@ -129,9 +129,6 @@ namespace UnityEngine
 
         public Vector3 position { get; set; }
         public Transform parent { get => parentTransform; set => SetParent(value, true); }
-        public int childCount => children.Count;
-
-        public Transform GetChild(int index) => children[index];
 
         /// <summary>Positions are kept in world space, so they stay where they were.</summary>
         public void SetParent(Transform newParent, bool worldPositionStays)

@@ -18,7 +18,12 @@ public class BackendServer
     /// <summary>Each row: column names to values, with the id that the server gives, 1, 2, ...</summary>
     public readonly List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
 
-    public BackendServer(int port) => listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+    /// <summary>Listens at once; Run answers.</summary>
+    public BackendServer(int port)
+    {
+        listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+        listener.Start();
+    }
 
     public static void Main(string[] args)
     {
@@ -29,7 +34,6 @@ public class BackendServer
     /// <summary>Answers one request at a time, until Stop.</summary>
     public void Run()
     {
-        listener.Start();
         while (true)
         {
             HttpListenerContext context;

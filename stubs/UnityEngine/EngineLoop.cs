@@ -121,9 +121,13 @@ namespace UnityEngine
             }
         }
 
+        static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+
         static void Call(MonoBehaviour script, string message)
         {
-            var method = FindMethod(script.GetType(), message, new object[0]);
+            var key = (script.GetType(), message);
+            if (!messages.TryGetValue(key, out var method))
+                method = messages[key] = FindMethod(key.Item1, message, new object[0]);
             if (method != null)
                 Invoke(script, method, null);
         }
@@ -194,7 +198,6 @@ namespace UnityEngine
                 case WaitForSeconds _: return EngineLoop.now >= resumeAt - 1e-6;
                 case CustomYieldInstruction wait: return !wait.keepWaiting;
                 case AsyncOperation operation: return operation.isDone;
-                case Coroutine inner: return inner.done;
                 default: return true;
             }
         }

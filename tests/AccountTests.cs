@@ -34,15 +34,10 @@ public class AccountTests : SceneTest, IDisposable
         connection.registerFields = new List<TypedInputField> { Field("Nome", "name"), Field("Email", "email", true), Field("Senha", "password") };
         connection.fixedRegisterInfo.Add(new FixedInputData { fieldName = "origem", value = "app" });
         connection.modifyFields = new List<TypedInputField> { Field("NovoNome", "name") };
-        foreach (var label in new[] { "Login", "Register", "Profile", "Update" })
-        {
-            var window = label == "Login" ? Add<LoginMenuWindow>(label) : label == "Register" ? Add<RegisterMenuWindow>(label)
-                : label == "Update" ? (MenuWindow)Add<UpdateMenuWindow>(label) : Add<DefaultMenuWindow>(label);
-            window.label = label;
-            window.gameObject.AddComponent<Animator>();
-            window.gameObject.SetActive(false);
-            windows[label] = window;
-        }
+        windows["Login"] = AddWindow<LoginMenuWindow>("Login");
+        windows["Register"] = AddWindow<RegisterMenuWindow>("Register");
+        windows["Profile"] = AddWindow<DefaultMenuWindow>("Profile");
+        windows["Update"] = AddWindow<UpdateMenuWindow>("Update");
         profileName = Add<Text>("Name", windows["Profile"].gameObject);
         profileName.gameObject.AddComponent<GetFromUserProfile>().profileInfo = "name";
     }

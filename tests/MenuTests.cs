@@ -5,15 +5,6 @@ using Xunit;
 
 public class MenuTests : SceneTest
 {
-    MenuWindow AddWindow<T>(string label) where T : MenuWindow
-    {
-        var window = Add<T>(label);
-        window.label = label;
-        window.gameObject.AddComponent<Animator>();
-        window.gameObject.SetActive(false);
-        return window;
-    }
-
     OnlineMenuController BuildMenu()
     {
         var menu = Add<OnlineMenuController>("Menu");

@@ -30,6 +30,16 @@ public abstract class SceneTest
 
     protected T Add<T>(string name, GameObject parent = null) where T : Component => Add(name, parent).AddComponent<T>();
 
+    /// <summary>A window with its animator, hidden until the menu opens it.</summary>
+    protected T AddWindow<T>(string label) where T : MenuWindow
+    {
+        var window = Add<T>(label);
+        window.label = label;
+        window.gameObject.AddComponent<Animator>();
+        window.gameObject.SetActive(false);
+        return window;
+    }
+
     protected void Load() => root.SetActive(true);
 
     protected static void Run(float seconds)

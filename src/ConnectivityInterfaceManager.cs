@@ -29,7 +29,7 @@ public class ConnectivityInterfaceManager : MonoBehaviour
     public UserData dataReturn = new UserData();
 
     [HideInInspector]
-    public bool isDebugging = true;
+    public bool isDebugging = false;
 
     public static ConnectivityInterfaceManager instance
     {

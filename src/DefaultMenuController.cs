@@ -28,7 +28,7 @@ public class DefaultMenuController : MenuController
     // Use this for initialization
     void Start()
     {
-
+        StartCoroutine(DelayedStart(startLabel));
     }
 
     // Update is called once per frame

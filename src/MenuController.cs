@@ -48,7 +48,8 @@ public class MenuController : MonoBehaviour
         var foundWindows = Resources.FindObjectsOfTypeAll(typeof(MenuWindow));
 
         foreach(MenuWindow attachedWindow in foundWindows) {
-            windows.Add(attachedWindow);
+            if(!windows.Contains(attachedWindow))
+                windows.Add(attachedWindow);
         }
     }
 
@@ -109,6 +110,9 @@ public class MenuController : MonoBehaviour
     /// </summary>
     protected IEnumerator CrossFadeWindows() {
 
+        // Kept here, as another GoToWindow during the wait changes the fields.
+        MenuWindow closing = previousWindow, opening = currentWindow;
+
         if(previousWindow != null)
         {
             previousWindow.CloseWindow();
@@ -116,15 +120,15 @@ public class MenuController : MonoBehaviour
 
         yield return new WaitForSeconds(delayBetweenAnimations);
 
-        if(previousWindow != null)
+        if(closing != null)
         {
-            previousWindow.gameObject.SetActive(false);
+            closing.gameObject.SetActive(false);
         }
 
         // The window must be active before Play, because an Animator on an inactive object does
         // not play.
-        currentWindow.gameObject.SetActive(true);
+        opening.gameObject.SetActive(true);
 
-        currentWindow.OpenWindow();
+        opening.OpenWindow();
     }
 }

@@ -60,12 +60,15 @@ public class StyleMarker : MonoBehaviour {
 				image = GetComponent<Image>();
 			
 			if (style == null || style.styleLabel != styleLabel)
+			{
+				style = null;
 				foreach (ImageStyle item in StyleManager.instance.styles)
 				{
 					
 					if (item.styleLabel == styleLabel)
 						style = item;
 				}
+			}
 			if (style != null)
 			{
 				image.color = style.styleColor;
@@ -85,11 +88,14 @@ public class StyleMarker : MonoBehaviour {
 				button = GetComponent<Button>();
 			
 			if (buttonStyle == null || buttonStyle.styleLabel != styleLabel)
+			{
+				buttonStyle = null;
 				foreach (ButtonStyle item in StyleManager.instance.buttonStyles)
 				{
 					if (item.styleLabel == styleLabel)
 						buttonStyle = item;
 				}
+			}
 			if (buttonStyle != null)
 			{
 				image.color = buttonStyle.buttonImageColor;
@@ -107,11 +113,14 @@ public class StyleMarker : MonoBehaviour {
 				text = GetComponent<Text>();
 			
 			if (textStyle == null || textStyle.styleLabel != styleLabel)
+			{
+				textStyle = null;
 				foreach (TextStyle item in StyleManager.instance.textStyles)
 				{
 					if (item.styleLabel == styleLabel)
 						textStyle = item;
 				}
+			}
 			
 			if (textStyle != null)
 			{

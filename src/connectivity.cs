@@ -20,7 +20,7 @@ public static class Connectivity {
 	public static bool isDone = false;
 	public static bool gotInfo = false;
 
-	static bool isDebugging = true;
+	static bool isDebugging = false;
 
 	public static UserData data = new UserData(); 
 
@@ -54,8 +54,9 @@ public static class Connectivity {
 			yield return www.Send();
 			Debug.Log("largura:"+www.downloadedBytes);
 			
-			if(www.isDone) {
-				Debug.Log(www.downloadHandler.text);
+			if(!www.isNetworkError && !www.isHttpError) {
+				if (isDebugging)
+					Debug.Log(www.downloadHandler.text);
 			}
 			else {
 				yield return new WaitUntil(() => www.isDone);
@@ -78,7 +79,7 @@ public static class Connectivity {
 
 			Debug.Log("largura:"+www.downloadedBytes);
 
-			if(www.isDone) {
+			if(!www.isNetworkError && !www.isHttpError) {
 			}
 			else {
 				yield return new WaitUntil(() => www.isDone);
@@ -98,7 +99,7 @@ public static class Connectivity {
 			yield return www.Send();
 			Debug.Log("largura:"+www.downloadedBytes);
 			
-			if(www.isDone) {
+			if(!www.isNetworkError && !www.isHttpError) {
 			}
 			else {
 				yield return new WaitUntil(() => www.isDone);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
@@ -11,6 +12,8 @@ using Xunit;
 public class AccountTests : SceneTest, IDisposable
 {
     readonly BackendServer server;
+    readonly TextWriter console = Console.Out;
+    readonly StringWriter log = new StringWriter();
     readonly Dictionary<string, InputField> fields = new Dictionary<string, InputField>();
     readonly Dictionary<string, MenuWindow> windows = new Dictionary<string, MenuWindow>();
     Text warning, profileName;
@@ -23,7 +26,8 @@ public class AccountTests : SceneTest, IDisposable
         probe.Stop();
         server = new BackendServer(port);
         Task.Run(server.Run);
-        server.rows.Add(new Dictionary<string, string> { ["id"] = "1", ["name"] = "Ana", ["email"] = "ana@mail.com", ["password"] = "123" });
+        server.rows.Add(new Dictionary<string, string> { ["id"] = "1", ["name"] = "Ana", ["email"] = "ana@mail.com", ["password"] = "segredo" });
+        Console.SetOut(log);
 
         var warnings = Add<WarningManager>("WarningManager");
         warnings.warningBoxAnimation = Add<Animator>("Box", warnings.gameObject);
@@ -68,7 +72,11 @@ public class AccountTests : SceneTest, IDisposable
 
     bool IsOpen(string label) => windows[label].gameObject.activeSelf;
 
-    public void Dispose() => server.Stop();
+    public void Dispose()
+    {
+        server.Stop();
+        Console.SetOut(console);
+    }
 
     [Fact]
     public void RegisterSendsTheAccountAndOpensTheNextWindow()
@@ -109,7 +117,7 @@ public class AccountTests : SceneTest, IDisposable
     {
         Start("Login");
         Type("Email", "Ana@Mail.com");
-        Type("Senha", "123");
+        Type("Senha", "segredo");
 
         Press(() => ((LoginMenuWindow)windows["Login"]).ChangeWindowIfSuceeded("Profile"));
         Assert.Equal("1", UserProfile.getData().userValues["id"]);
@@ -117,6 +125,20 @@ public class AccountTests : SceneTest, IDisposable
         Assert.Equal("Seja bem vindo, Ana.", warning.text);
         Assert.True(IsOpen("Profile") && !IsOpen("Login"));
         Assert.Equal("Ana", profileName.text);
+        Assert.DoesNotContain("segredo", log.ToString());
+    }
+
+    [Fact]
+    public void LoginWithoutTheBackendReportsTheFailedRequest()
+    {
+        server.Stop();
+        UserProfile.SetData(new UserData());
+        Start("Login");
+        Type("Email", "ana@mail.com");
+
+        Press(() => ((LoginMenuWindow)windows["Login"]).ChangeWindowIfSuceeded("Profile"));
+        Assert.Contains("não foi possível realizar o seu pedido. Verifique a sua conexão.", log.ToString());
+        Assert.True(IsOpen("Login") && !IsOpen("Profile"));
     }
 
     [Fact]

@@ -21,7 +21,9 @@ public class MenuTests : SceneTest
         var menu = BuildMenu();
         var login = AddWindow<DefaultMenuWindow>("Login");
         var profile = AddWindow<DefaultMenuWindow>("Profile");
+        menu.windows.AddRange(new MenuWindow[] { login, profile });
         Load();
+        Assert.Equal(new MenuWindow[] { login, profile }, menu.windows);
 
         Run(1.4f);
         Assert.False(login.gameObject.activeSelf);
@@ -35,6 +37,25 @@ public class MenuTests : SceneTest
         Assert.False(login.gameObject.activeSelf);
         Assert.True(profile.gameObject.activeSelf);
         Assert.True(Plays(profile.animator, "RectOpen"));
+
+        menu.GoToWindow("Login");
+        menu.GoToWindow("Login");
+        Run(1f);
+        Assert.False(profile.gameObject.activeSelf);
+        Assert.True(login.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void DefaultControllerOpensItsStartWindow()
+    {
+        var menu = Add<DefaultMenuController>("Menu");
+        menu.startDelay = 0.5f;
+        menu.startLabel = "Login";
+        var login = AddWindow<DefaultMenuWindow>("Login");
+        Load();
+
+        Run(1.6f);
+        Assert.True(login.gameObject.activeSelf);
     }
 
     [Fact]

@@ -32,10 +32,12 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
         public ulong downloadedBytes => (ulong)downloadHandler.data.Length;
         public bool isDone => request != null && request.IsCompleted;
+        public bool isNetworkError { get; private set; }
+        public bool isHttpError { get; private set; }
 
         public static UnityWebRequest Get(string url) => new UnityWebRequest(url);
 
-        /// <summary>Done when the answer or a failure has come; after a failure the body is empty.</summary>
+        /// <summary>Done when the answer or a failure has come; after a failure the body is empty and isNetworkError is set.</summary>
         public UnityWebRequestAsyncOperation Send()
         {
             request = Fetch();
@@ -47,11 +49,14 @@ namespace UnityEngine.Networking
             try
             {
                 using (var answer = await client.GetAsync(url))
+                {
+                    isHttpError = (int)answer.StatusCode >= 400;
                     downloadHandler.data = await answer.Content.ReadAsByteArrayAsync();
+                }
             }
             catch (Exception e) when (e is HttpRequestException || e is InvalidOperationException || e is TaskCanceledException || e is UriFormatException)
             {
-                Debug.Log($"{url}: {e.Message}");
+                isNetworkError = true;
             }
         }
 
